@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEditor;
+
+/// <summary>
+/// Loaded lazily by SettingsManager.Tweaks from Settings/Tweaks in Resources.
+/// </summary>
+public class TweakSettings : ScriptableObject
+{
+	[Header ("Hacks")]
+	public bool testSetting = false;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Velsazo
+{
+    /// <summary>
+    /// Common base for the toolkit's behaviours.
+    /// </summary>
+    public class VoBehaviour : MonoBehaviour
+    {
+    }
+}
