@@ -10,8 +10,8 @@ public class BuildSettings : ScriptableObject
 	[Header ("General")]
 	public bool quickBuild = false;
 	public bool devBuild = false;
-	public BuildType type = BuildType.Development;
-	public BuildVariant variant = BuildVariant.Scaleform;
+	public BuildType type = BuildType.DEFAULT;
+	public BuildVariant variant = BuildVariant.NORMAL;
 	public bool pushNotifications = false;
 	public bool libzFramework = false;
 

@@ -176,7 +176,7 @@ namespace Velsazo
 					v.lifetime = lifetime;
 					v.moved = hasMoved;
 					v.flick = DoesPassFlickThreshold();
-					v.state = released ? SlideState.Released : isNew ? SlideState.New : SlideState.Moving;
+					v.state = released ? SlideState.RELEASED : isNew ? SlideState.NEW : SlideState.HELD;
 				}
 				
 				prevPos = curPos;

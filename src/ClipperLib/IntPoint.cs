@@ -1,0 +1,13 @@
+namespace ClipperLib
+{
+    //------------------------------------------------------------------------------
+    // IntPoint structure
+    // used in integer geometry
+    //------------------------------------------------------------------------------
+
+    public struct IntPoint
+    {
+        public long X;
+        public long Y;
+    }
+}
