@@ -32,6 +32,7 @@ public class TextGizmo
 							}
 						});
 					}
+					TextGizmo.data.Clear ();
 				}
 			};
 		}

@@ -65,17 +65,10 @@ namespace Velsazo
                     break;
                 }
 
-                // Any track below the requested priority replaces the pick, so a later
-                // lower-priority track can win over an earlier one.
-                if (track.priority < priority)
-                {
-                    pick = track;
-                }
-                else if (pick != null && track.priority < pick.priority)
-                {
-                    pick = track;
-                }
-                else if (pick != null && GetTimeLeft(track) < GetTimeLeft(pick))
+                // Only a track below the requested priority may be stolen: the lowest, and among
+                // equals the one with the least time left.
+                if (track.priority < priority && (pick == null || track.priority < pick.priority
+                    || (track.priority == pick.priority && GetTimeLeft(track) < GetTimeLeft(pick))))
                 {
                     pick = track;
                 }

@@ -221,13 +221,9 @@ namespace Velsazo
             // Mouse input stands in for touch on desktop and in the editor.
             if(!Application.isMobilePlatform || Application.isEditor)
             {
-                if (Input.GetMouseButtonDown(0))
+                // A press over a UI canvas makes no new touch.
+                if (Input.GetMouseButtonDown(0) && !VoCanvas.RaycastScreenPos(Input.mousePosition))
                 {
-                    // Returning here also skips the rest of this frame's mouse and key handling,
-                    // not just the new touch.
-                    if (VoCanvas.RaycastScreenPos(Input.mousePosition))
-                        return;
-
                     for (int i = 0; i < MaxTouches; ++i)
                     {
                         if( !gestures[i].active )
@@ -453,9 +449,6 @@ namespace Velsazo
             }
         }
 
-        /// <summary>
-        /// Holds are not updated here, so a hold keeps its layer.
-        /// </summary>
         public void SetLayer(BaseInput input, int layer)
         {
             input.layer = layer;
@@ -472,6 +465,9 @@ namespace Velsazo
 
                 if (slides[i].touchID == input.touchID)
                     slides[i].layer = layer;
+
+                if (holds[i].touchID == input.touchID)
+                    holds[i].layer = layer;
             }
         }
 
