@@ -259,9 +259,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			foreach (var b in behaviours.ToArray ())
-				if (!b.destroyed && b.isActiveAndEnabled)
-					b.Send ("Update");
+			Broadcast ("Update");
 			foreach (var b in behaviours.ToArray ())
 				foreach (var routine in b.routines.ToArray ())
 					if (b.routines.Contains (routine) && !Run (routine.MoveNext))
@@ -278,10 +276,18 @@ namespace UnityEngine
 		static void OnGUI (Event e)
 		{
 			Event.current = e;
+			Broadcast ("OnGUI");
+			Event.current = null;
+		}
+
+		/// <summary>
+		/// Sends the message to each active and enabled behaviour, in the order they were made.
+		/// </summary>
+		internal static void Broadcast (string message)
+		{
 			foreach (var b in behaviours.ToArray ())
 				if (!b.destroyed && b.isActiveAndEnabled)
-					b.Send ("OnGUI");
-			Event.current = null;
+					b.Send (message);
 		}
 
 		/// <summary>

@@ -76,9 +76,7 @@ namespace UnityEditor
 		{
 			Gizmos.wireCubes.Clear ();
 			Handles.labels.Clear ();
-			foreach (var b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ())
-				if (b.enabled)
-					b.Send ("OnDrawGizmos");
+			Engine.Broadcast ("OnDrawGizmos");
 			duringSceneGui?.Invoke (new SceneView ());
 		}
 	}
