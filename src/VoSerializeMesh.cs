@@ -1,5 +1,7 @@
 using UnityEngine;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 #if UNITY_2019_3_OR_NEWER
 /*
@@ -93,7 +95,7 @@ public class VoSerializeMesh : VoMesh
 		mesh.colors = colors;
 		mesh.RecalculateBounds ();
 		UseMesh (mesh);
-		UpdateColors ();
+		RebuildColors ();
 	}
 
 	[ContextMenu ("Save Mesh")]

@@ -62,6 +62,7 @@ namespace TMPro
 	}
 }
 
+#if UNITY_EDITOR
 namespace UnityEditor
 {
 	public class SceneView
@@ -91,3 +92,4 @@ namespace UnityEditor
 		}
 	}
 }
+#endif

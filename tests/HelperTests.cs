@@ -30,6 +30,14 @@ public class HelperTests
 		Assert.False (keys.ContainsKey (new HashVector (new Vector2 (1.2351f, 5))));
 		Assert.False (new HashVector (new Vector2 (1.2344f, 5), 10) == new HashVector (new Vector2 (1.2341f, 5), 10));
 		Assert.True (new HashVector (new Vector2 (1.2344f, 5), 0.1f).Equals (new Vector2 (1.23f, 5)));
+
+		// (0, 0) and (1, 33) thousandths share a pair hash but are different points.
+		var origin = new HashVector (Vector2.zero);
+		var other = new HashVector (new Vector2 (0.001f, 0.033f));
+		Assert.Equal (origin.GetHashCode (), other.GetHashCode ());
+		Assert.False (origin == other);
+		Assert.False (origin.Equals (other.vector));
+		Assert.False (new Dictionary<HashVector, int> { [origin] = 1 }.ContainsKey (other));
 	}
 
 	[Fact]

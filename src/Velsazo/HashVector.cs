@@ -27,14 +27,14 @@ namespace Velsazo {
         }
 
         /// <summary>
-        /// Only hash codes are compared, so points that round alike match. With hashScale 1, x
-        /// values 1.2344 and 1.2341 both become 1234.
+        /// The rounded coordinates are compared, so points that round alike match. With hashScale
+        /// 1, x values 1.2344 and 1.2341 both become 1234.
         /// </summary>
         public static bool operator == (HashVector a, HashVector b) {
-            return a.GetHashCode() == b.GetHashCode();
+            return Key(a.vector, a.hashScale).Equals(Key(b.vector, b.hashScale));
         }
         public static bool operator != (HashVector a, HashVector b) {
-            return a.GetHashCode() != b.GetHashCode();
+            return !(a == b);
         }
         public override bool Equals(object obj) {
             if (obj == null) {
@@ -42,11 +42,11 @@ namespace Velsazo {
             }
             if (obj is HashVector) {
                 HashVector p = (HashVector)obj;
-                return GetHashCode() == p.GetHashCode();
+                return this == p;
             }
             if (obj is Vector2) {
-                // A raw Vector2 is hashed with this instance's hashScale.
-                return GetHashCode() == GetHashCode((Vector2)obj, hashScale);
+                // A raw Vector2 is rounded with this instance's hashScale.
+                return Key(vector, hashScale).Equals(Key((Vector2)obj, hashScale));
             }
             return false;
         }
@@ -54,9 +54,12 @@ namespace Velsazo {
             return GetHashCode(vector, hashScale);
         }
         public static int GetHashCode(Vector2 position, float hashScale = 1.0f) {
+            return Key(position, hashScale).GetHashCode();
+        }
+        static Tuple<int, int> Key(Vector2 position, float hashScale) {
             return Tuple.Create<int, int>(
                 Mathf.RoundToInt(position.x * 1000f * hashScale) + 1073741823,
-                Mathf.RoundToInt(position.y * 1000f * hashScale) + 1073741823).GetHashCode();
+                Mathf.RoundToInt(position.y * 1000f * hashScale) + 1073741823);
         }
     }
 }

@@ -483,6 +483,10 @@ namespace Velsazo
 
         public void OnDrawGizmos()
         {
+            // The Scene view draws gizmos in edit mode too, before OnEnable has made the pools.
+            if (gestures == null)
+                return;
+
             var size = Vector3.one * 100;
             size.z = 0.0f;
 
