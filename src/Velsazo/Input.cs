@@ -8,14 +8,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Vec2 = UnityEngine.Vector2;
 
-namespace ClipperLib
-{
-	internal class ClipperException : System.Exception
-	{
-		public ClipperException(string description) : base(description) { }
-	}
-}
-
 namespace Velsazo
 {
 	// Active and not consumed
