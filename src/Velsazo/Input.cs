@@ -118,7 +118,7 @@ namespace Velsazo
 
 		public void NewTouchFinish()
 		{
-			layer = -1000;
+			layer = VoInput.DefaultLayer;
 			prevPos = startPos;
 			saveCurPos = startPos;
 			saveStartPos = startPos;
@@ -176,12 +176,12 @@ namespace Velsazo
 
 				// Are we holding still?
 				var holdDelta = curPos - holdPos;
-				if (holdDelta.magnitude <= 0.02f * scrSz)
+				if (holdDelta.magnitude <= VoInput.HoldDist * scrSz)
 				{
 					holdTime += Time.deltaTime;
 
 					// Is this a hold?
-					if (holdTime > 0.2f)
+					if (holdTime > VoInput.HoldTime)
 					{
 						// Fire off a hold this frame
 						var I = SingletonManager<VoInput>.I;
@@ -198,7 +198,7 @@ namespace Velsazo
 				}
 				else
 				{
-					if (holdTime >= 0.2f)
+					if (holdTime >= VoInput.HoldTime)
 						hasHeld = true;
 
 					holdPos = curPos;
@@ -276,12 +276,12 @@ namespace Velsazo
 				}
 				
 				// Tap?
-				if (released && saveLifeTime < 0.5f)
+				if (released && saveLifeTime < VoInput.TapTime)
 				{
 					float dist = (saveStartPos - saveCurPos).magnitude / scrSz;
 					float tapTimeDelta = Time.time - SingletonManager<VoInput>.I.lastTapTime;
 					float tapDistDelta = (saveCurPos - SingletonManager<VoInput>.I.lastTapPos).magnitude / scrSz;
-					if (dist < 0.04f)
+					if (dist < VoInput.TapDist)
 					{
 						var I = SingletonManager<VoInput>.I;
 						var v = (Tap)I.AddTouch(I.taps);
@@ -289,7 +289,7 @@ namespace Velsazo
 						v.layer = layer;
 						v.pos = saveCurPos;
 
-						if (tapTimeDelta < 0.35f && tapDistDelta < 0.08f)
+						if (tapTimeDelta < VoInput.DoubleTapTime && tapDistDelta < VoInput.DoubleTapDist)
 							v.count = SingletonManager<VoInput>.I.lastTapCount + 1;
 						else
 							v.count = 1;
@@ -309,12 +309,12 @@ namespace Velsazo
 
 			float scrSz = Mathf.Max(Screen.width, Screen.height);
 			Vec2 flickDir = (saveCurPos - startPos) / scrSz;
-			float distSq = flickDir.magnitude;
-			float speedSq = distSq / lifetime;
+			float dist = flickDir.magnitude;
+			float speed = dist / lifetime;
 			float minDist = 0.02f;
-			float minSpeed = 1.739f * distSq + 0.1f;
+			float minSpeed = 1.739f * dist + 0.1f;
 
-			return distSq >= minDist && speedSq >= minSpeed;
+			return dist >= minDist && speed >= minSpeed;
 		}
 	}
 
@@ -331,7 +331,7 @@ namespace Velsazo
 		{
 		}
 
-		public TouchArray(BaseInput[] _inputs, int _layer=-1000)
+		public TouchArray(BaseInput[] _inputs, int _layer=VoInput.DefaultLayer)
 		{
 			SetInputs(_inputs, _layer, false);
 		}
@@ -343,7 +343,7 @@ namespace Velsazo
 			getAll = _getAll;
 			size = 0;
 
-			for (int i = 0; i < 16; i ++)
+			for (int i = 0; i < VoInput.MaxTouches; i ++)
 			{
 				if (inputs[i].active)
 				{
@@ -373,7 +373,7 @@ namespace Velsazo
 		{
 			int n = 0;
 
-			for (int i = 0; i < 16; i ++)
+			for (int i = 0; i < VoInput.MaxTouches; i ++)
 			{
 				if (inputs[i].active)
 				{
@@ -396,7 +396,7 @@ namespace Velsazo
 		// Get a touch by touchID rather than index
 		public T GetByTouchID<T>(int touchID) where T:BaseInput
 		{
-			for (int i = 0; i < 16; i ++)
+			for (int i = 0; i < VoInput.MaxTouches; i ++)
 			{
 				if (inputs[i].active)
 				{

@@ -500,7 +500,7 @@ namespace Velsazo
                     // Halved position keeps the debug boxes inside the scene view at typical
                     // screen sizes.
                     Gizmos.DrawWireCube(offset + (Vector3) gesture.prevPos*0.5f, size);
-                    TextGizmo.DrawText(gesture.layer.ToString(), offset + (Vector3) gesture.prevPos*0.5f, MaxTouches);
+                    TextGizmo.DrawText(gesture.layer.ToString(), offset + (Vector3) gesture.prevPos*0.5f);
                 }
             }
         }
