@@ -30,7 +30,7 @@ public class CameraAspect : MonoBehaviour
 	void UpdateCamera ()
 	{
 		// Rounding to two decimals lets e.g. 1.7778 and 1.7777 count as equal.
-		float screenAspectRatio = (float)Screen.width / (float)Screen.height;
+		float screenAspectRatio = (float)Screen.width / Screen.height;
 		// Ignore rounding errors causing the camera to be non-restroed when disabling window fitting
 		if (VoHelp.Round (screenAspectRatio, 2) == VoHelp.Round (aspectRatio, 2)) {
 			// We should be fullscreen, so set rect as such.

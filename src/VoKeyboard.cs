@@ -50,8 +50,7 @@ public class VoKeyboard
             {
 
                 default:
-                    float keyboardHeight = 0.0f;
-                    return keyboardHeight;
+                    return 0.0f;
             }
         }
 
@@ -66,8 +65,7 @@ public class VoKeyboard
             {
 
                 default:
-                    float keyboardHeight = 0.0f;
-                    return keyboardHeight;
+                    return 0.0f;
             }
         }
     }

@@ -29,7 +29,7 @@ public class VoStampManager : SingletonManager<VoStampManager>
 
         // The TextMeshPro component is added here because VoStamp.text fetches it lazily.
         GameObject go = new GameObject("Stamp", typeof(VoStamp), typeof(TMPro.TextMeshPro));
-        VoStamp newStamp = go.GetComponent(typeof(VoStamp)) as VoStamp;
+        VoStamp newStamp = go.GetComponent<VoStamp>();
         stamps.Add(newStamp);
 
         newStamp.text.isOrthographic = true;

@@ -26,7 +26,7 @@ namespace Velsazo
             public Track()
             {
                 var go = new GameObject("AudioSource", typeof(AudioSource));
-                source = go.GetComponent(typeof(AudioSource)) as AudioSource;
+                source = go.GetComponent<AudioSource>();
                 priority = 0;
 
                 go.transform.SetParent(VoAudio.I.transform);
